@@ -14,7 +14,7 @@ namespace Jevil
 
         public static byte[] ToBytes(this Vector3 vector)
         {
-            return Flatten([ BitConverter.GetBytes(vector.x), BitConverter.GetBytes(vector.y), BitConverter.GetBytes(vector.z)]);
+            return Flatten([BitConverter.GetBytes(vector.x), BitConverter.GetBytes(vector.y), BitConverter.GetBytes(vector.z)]);
         }
     }
 }
