@@ -80,7 +80,7 @@ namespace EBEntanglementModule
         public override void OnModuleLoaded()
         {
             NetworkMessage.RegisterHandler<ExplosiveBulletsHandler>();
-            ExplosiveBullets.ExplosiveBullets.entanglementAction += (pos, rad, mult, dir) => { OnExplosion(pos, rad, mult, dir); };
+            ExplosiveBullets.ExplosiveBullets.entanglementAction += OnExplosion;
         }
 
         public void OnExplosion(Vector3 pos, float radius, float multiplier, Vector3 dir)
